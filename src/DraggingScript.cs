@@ -40,11 +40,11 @@ public class DraggingScript : MonoBehaviour
             rb.MovePosition(vec);
         }else if (touching){
             gm.ThisCardIsStackedWith(last_touched_card);
-            win();
+            StopTime();
         }
     }
 
-    void win(){
+    void StopTime(){
         Time.timeScale = 0;
     }
 
