@@ -36,8 +36,7 @@ public class DraggingScript : MonoBehaviour
         if (this.dragging){
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             Vector3 rayPoint = ray.GetPoint(distance);
-            Vector3 vec = new Vector3(rayPoint.x,rayPoint.y,0);
-            rb.MovePosition(vec);
+            rb.MovePosition(new Vector3(rayPoint.x,rayPoint.y,0));
         }else if (touching){
             gm.ThisCardIsStackedWith(last_touched_card);
             StopTime();
