@@ -7,9 +7,9 @@ public class ButtonManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject [] g  = GameObject.FindGameObjectsWithTag("GameManager");
-        if (g.Length > 0){
-            gm = g[0].GetComponent<GameManager>();
+        GameObject [] managers  = GameObject.FindGameObjectsWithTag("GameManager");
+        if (managers.Length > 0){
+            gm = managers[0].GetComponent<GameManager>();
         }
     }
 

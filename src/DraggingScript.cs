@@ -21,9 +21,9 @@ public class DraggingScript : MonoBehaviour
         // it.
         Time.timeScale = 1;
         rb = gameObject.GetComponent<Rigidbody>();
-        GameObject [] g = GameObject.FindGameObjectsWithTag("GameManager");
-        if (g.Length > 0){
-            gm = g[0].GetComponent<GameManager>();
+        GameObject [] managers = GameObject.FindGameObjectsWithTag("GameManager");
+        if (managers.Length > 0){
+            gm = managers[0].GetComponent<GameManager>();
             // The persistent GameManager keeps its state across loads, so it is reset each time a
             // dragged card starts.
             gm.ReloadScene();

@@ -24,10 +24,10 @@ public class GameManager : MonoBehaviour {
         lose_screen.SetActive(false);
         // Int Random.Range excludes the upper bound, so this picks one of the three modes.
         mode = (MODE) Random.Range(0, System.Enum.GetValues(typeof(MODE)).Length);
-        GameObject [] g  = GameObject.FindGameObjectsWithTag("card");
-        if (g.Length > 0){
+        GameObject [] cards  = GameObject.FindGameObjectsWithTag("card");
+        if (cards.Length > 0){
             // Overrides the card taken from this object when a "card"-tagged object exists.
-            this_card = g[0].GetComponent<CardScript>();
+            this_card = cards[0].GetComponent<CardScript>();
         }
     }
     // Start is called before the first frame update
